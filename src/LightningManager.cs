@@ -1,0 +1,20 @@
+using UnityEngine;
+using System.Collections.Generic;
+using System.Linq;
+
+public class LightningManager : MonoBehaviour
+{
+	private List<LightningSettings> arcs;
+	private int selected;
+	
+	public void Start()
+	{
+		// Collects the LightningSettings objects present at Start only; ones created later are not
+		// included.
+		arcs = System.Linq.Enumerable.ToList(GameObject.FindObjectsOfType(typeof(LightningSettings)) as LightningSettings[]);
+	}
+	
+	public void OnGUI()
+	{
+	}
+}
