@@ -1,5 +1,4 @@
 using UnityEngine;
-using ProcesadorParametros;
 
 /// <summary>
 /// Interaction trigger for an item; the first letter of the GameObject name picks the action sent
