@@ -43,7 +43,7 @@ public class ApagonHandler : MonoBehaviour {
 				if(!play_apagado){
 					player_cam.GetComponent<TwirlEffect>().enabled = false;
 					handler.SendMessage("RetomarMusica");
-					audio.PlayOneShot(apago);
+					audio.PlayOneShot(enciendo);
 					play_apagado = true;
 				}
 				luz_enabled = true;

@@ -44,5 +44,6 @@ public class Grabar : MonoBehaviour {
 	
 
 	public void GrabarDatos(string _texto){
+		System.IO.File.AppendAllText(Application.dataPath+"/../fps.txt",_texto);
 	}
 }

@@ -84,6 +84,7 @@ public class ObservarHandler : MonoBehaviour {
 	private void OnGUI(){
 		if(showGUI){
 			GUI.skin = gskin;
+			GUI.DrawTexture(medio,ver_elemento_icono,ScaleMode.ScaleToFit);
 		}
 	}
 }
