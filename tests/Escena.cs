@@ -36,6 +36,59 @@ public abstract class Escena
 		return go;
 	}
 
+	protected static Animation Clips(GameObject go, float length, params string[] names)
+	{
+		Animation a = go.AddComponent<Animation>();
+		foreach (string n in names) a.AddClip(new AnimationClip(length), n);
+		return a;
+	}
+
+	protected static Camera Cam(string name, bool enabled)
+	{
+		Camera c = Obj(name, typeof(Camera)).camera;
+		c.enabled = enabled;
+		return c;
+	}
+
+	/// <summary>
+	/// The player as the levels have it: "prefab_player" at the origin facing +z, with its motor,
+	/// mouse looks, "Main Camera", hand, lights, feet, speech and the puzzle, album and scare cameras.
+	/// </summary>
+	protected static CharacterMovement Jugador()
+	{
+		GameObject p = Obj("prefab_player", typeof(CharacterController), typeof(CharacterMotor), typeof(AudioSource), typeof(MouseLook), typeof(CharacterMovement));
+		CharacterMovement cm = p.GetComponent<CharacterMovement>();
+		cm.hand = Obj("hand");
+		Clips(cm.hand, 1, "levanta", "baja", "lleva");
+		cm.linterna = Obj("linterna", typeof(Light)).light;
+		cm.linterna_2 = Obj("linterna_2", typeof(Light)).light;
+		cm.linterna_2.enabled = false;
+		cm.onoff = Clip("onoff", 0.2f);
+		cm.apagon = Clip("apagon");
+		cm.lsRespira.AddRange(new[] { Clip("respira"), Clip("jadea_fin"), Clip("jadea") });
+		cm.camPlayerView = Cam("Main Camera", true);
+		cm.camPlayerView.gameObject.tag = "MainCamera";
+		cm.camPlayerView.gameObject.AddComponent<MouseLook>().axes = MouseLook.RotationAxes.MouseY;
+		cm.camPlayerView.transform.parent = p.transform;
+		cm.main_cam_mouse = cm.camPlayerView.gameObject;
+		cm.player_mouse = p;
+		cm.camPlayerBrazo = Cam("camPlayerBrazo", true);
+		cm.camPuzzleBase = Cam("camPuzzleBasement", false);
+		cm.camPuzzlePB = Cam("camPuzzlePB", false);
+		cm.camAlbum = Cam("camAlbum", false);
+		cm.camScareJosh = Cam("camScareJosh", false);
+		Foot pie = Obj("pies", typeof(AudioSource), typeof(Foot)).GetComponent<Foot>();
+		pie.jugador = p;
+		pie.lsPasos.AddRange(new[] { Clip("paso_madera"), Clip("paso_cemento"), Clip("paso_cerebro") });
+		cm.pies = pie.gameObject;
+		CharacterSpeech voz = Obj("audio_speeches", typeof(AudioSource), typeof(CharacterSpeech)).GetComponent<CharacterSpeech>();
+		for (int i = 1; i <= 5; i++) voz.lsSpeech.Add(Clip("speech_" + i));
+		cm.audio_speeches = voz.gameObject;
+		cm.album_gui_abajo_derecha = Tex("album_gui_abajo_derecha");
+		cm.blackness_back = Tex("blackness_back");
+		return cm;
+	}
+
 	protected static Texture2D Tex(string name) { return new Texture2D(name); }
 	protected static AudioClip Clip(string name, float length = 1) { return new AudioClip(name, length); }
 
