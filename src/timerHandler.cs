@@ -35,7 +35,7 @@ public class timerHandler : MonoBehaviour {
 			timer += Time.deltaTime;
 		System.TimeSpan t = System.TimeSpan.FromSeconds(timer);
 		// Hours don't wrap past days, e.g. 3725 s gives 01:02:05.
-		timerFormatted = string.Format("{0:D2}:{1:D2}:{2:D2}", t.Hours, t.Minutes, t.Seconds);	
+		timerFormatted = string.Format("{0:D2}:{1:D2}:{2:D2}", (int)t.TotalHours, t.Minutes, t.Seconds);	
 	}
 
 	void OnGUI(){
