@@ -858,7 +858,7 @@ public class CharacterMovement : MonoBehaviour {
 				Destroy(lob_1);
 				GameObject triger_act_lob_1 =GameObject.Find("t_trigger_lobotomy_1");
 				triger_act_lob_1.SendMessage("ElementoTomado");
-				audio_speeches.SendMessage("Speech");
+				audio_speeches.SendMessage("Speech",4);
 			break;
 			case 4 :
 				mensajeGUI = "YOU'VE PICKED UP AN OLD RUSTY KEY";

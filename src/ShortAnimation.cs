@@ -92,10 +92,12 @@ public class ShortAnimation : MonoBehaviour {
 		}
 		}
 		
-		if(objeto_play_ON && !objetoAnimado.animation.isPlaying && another_trigger){
+		if(objeto_play_ON && !objetoAnimado.animation.isPlaying){
 		 
+		 if(another_trigger){
 		 triggerSiguiente.active = true;
 		 triggerSiguienteChild.active = true;
+		 }
 		
 		objeto_play_ON = false;
 		

@@ -1,5 +1,6 @@
 // Stand-in for the first-person CharacterMotor of Unity's Standard Assets, written from its callers:
-// while controllable, it moves the CharacterController by the input axes at maxForwardSpeed.
+// while controllable, it moves the CharacterController along the ground by the input axes at
+// maxForwardSpeed.
 using UnityEngine;
 
 public class CharacterMotor : MonoBehaviour {
@@ -21,8 +22,10 @@ public class CharacterMotor : MonoBehaviour {
 
 	void Update() {
 		if (canControl) {
+			// Along the ground, turned by the heading alone, however the player is tilted.
 			Vector3 direccion = new Vector3(Input.GetAxis("Horizontal"), 0, Input.GetAxis("Vertical"));
-			GetComponent<CharacterController>().Move(transform.rotation * direccion * (movement.maxForwardSpeed * Time.deltaTime));
+			Quaternion rumbo = Quaternion.Euler(0, transform.rotation.eulerAngles.y, 0);
+			GetComponent<CharacterController>().Move(rumbo * direccion * (movement.maxForwardSpeed * Time.deltaTime));
 		}
 	}
 }
