@@ -28,20 +28,10 @@ public abstract class Escena
 				}
 	}
 
-	/// <summary>An object with the given components, made as the scene builder would.</summary>
-	protected static GameObject Obj(string name, params Type[] components)
-	{
-		GameObject go = new GameObject(name);
-		foreach (Type c in components) go.AddComponent(c.Name);
-		return go;
-	}
+	/// <summary>An object with the given components, made as the scene builders make them.</summary>
+	protected static GameObject Obj(string name, params Type[] components) { return Escenas.Obj(name, components); }
 
-	protected static Animation Clips(GameObject go, float length, params string[] names)
-	{
-		Animation a = go.AddComponent<Animation>();
-		foreach (string n in names) a.AddClip(new AnimationClip(length), n);
-		return a;
-	}
+	protected static Animation Clips(GameObject go, float length, params string[] names) { return Escenas.Clips(go, length, names); }
 
 	protected static Camera Cam(string name, bool enabled)
 	{
@@ -89,8 +79,8 @@ public abstract class Escena
 		return cm;
 	}
 
-	protected static Texture2D Tex(string name) { return new Texture2D(name); }
-	protected static AudioClip Clip(string name, float length = 1) { return new AudioClip(name, length); }
+	protected static Texture2D Tex(string name) { return Escenas.Tex(name); }
+	protected static AudioClip Clip(string name, float length = 1) { return Escenas.Clip(name, length); }
 
 	protected static void Level(string name)
 	{

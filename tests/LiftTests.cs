@@ -7,51 +7,11 @@ public class LiftTests : Escena
 {
 	movimiento m;
 
-	// The lift scene as example/Program.cs builds it, registered and loaded under the level name;
-	// the lift starts on its own a second after load.
+	// The lift scene that the example builds, loaded under the level name; the lift starts on its
+	// own a second after load.
 	void Lift(string level = "Escena_QTE")
 	{
-		Engine.scenes[level] = () =>
-		{
-			GameObject cam = Obj("Camera", typeof(Camera), typeof(ascensor_qte), typeof(CamShake), typeof(MouseLook));
-			cam.transform.rotation = Quaternion.Euler(0, 30, 0);
-			m = Obj("plataforma", typeof(movimiento), typeof(AudioSource)).GetComponent<movimiento>();
-			m.transform.position = new Vector3(0, -170, 0);
-			m.velocidadSube = 10;
-			m.velocidadBaja = 5;
-			m.shake_intensity_up = m.shake_intensity_down = m.shake_intensity_final = 1;
-			m.shake_decay_up = m.shake_decay_down = m.shake_decay_final = 0.05f;
-			m.camJugador = cam.camera;
-			m.camera_pos = cam.transform;
-			m.camDummy_pos = Obj("camDummy_pos").transform;
-			m.lighting = Obj("lighting");
-			m.luz_piso_pb = m.luz_piso_1 = m.luz_piso_2 = m.luz_piso_3 = m.luz_piso_4 = Obj("luz_piso", typeof(Light), typeof(luces_piso));
-			m.lsTexturasE.Add(Tex("E"));
-			m.lsTexturasM.Add(Tex("M"));
-			m.lsTexturasEMA.Add(Tex("EMA"));
-			m.lsTexturasW.Add(Tex("W"));
-			m.lsTexturasWS.Add(Tex("WS"));
-			m.textDie = Tex("textDie");
-			m.fps = 1;
-			m.press_btn = Clip("press_btn");
-			m.palma = Clip("palma");
-			m.golpe = Clip("golpe");
-			m.up = Clip("up");
-			m.salir = Clip("salir");
-			Clips(m.mano_press_btn = Obj("mano_press_btn"), 1, "presiona");
-			Clips(m.mano_palm_btn = Obj("mano_palm_btn"), 1, "presiona");
-			Clips(m.mano_fist_btn = Obj("mano_fist_btn"), 1, "presiona");
-			animaAscensor a = Obj("as", typeof(animaAscensor), typeof(AudioSource)).GetComponent<animaAscensor>();
-			Clips(a.gameObject, 2, "p_abre", "t_cae", "piso_cae");
-			a.door_open = Clip("door_open");
-			a.panel_cae = Clip("panel_cae");
-			a.mover = Clip("mover", 3);
-			luz_blink b = Obj("luz_ascensor", typeof(Light), typeof(AudioSource), typeof(luz_blink)).GetComponent<luz_blink>();
-			b.audio.clip = Clip("clip");
-			b.electric_panel = Clip("electric_panel");
-			foreach (string n in new[] { "humo", "sparks1", "sparks2", "sparks3", "sparks4", "sparks1_d", "sparks2_d", "sparks3_d", "sparks4_d" })
-				Obj(n, typeof(ParticleEmitter), typeof(particle_emit));
-		};
+		Engine.scenes[level] = () => { Escenas.EscenaQTE(); m = GameObject.Find("plataforma").GetComponent<movimiento>(); };
 		Level(level);
 		Run(1);
 	}
@@ -74,18 +34,18 @@ public class LiftTests : Escena
 	{
 		Lift();
 		Press(E);
-		Assert.True(Logged("draw E"));
+		Assert.True(Logged("draw lsTexturasE"));
 		Assert.True(Logged("sound press_btn"));
 		Run(2.5f);
 		Assert.Equal(59, Mathf.Round(m.camJugador.transform.rotation.eulerAngles.y));
 		Assert.False(GameObject.Find("mano_press_btn"));
 		Assert.True(Logged("sound mover"));
-		Assert.Equal("draw M", Last());
+		Assert.Equal("draw lsTexturasM", Last());
 		Press(Mouse0);
 		Run(4);
 		Assert.True(Logged("sound palma"));
 		Assert.False(GameObject.Find("mano_palm_btn"));
-		Assert.Equal("draw EMA", Last());
+		Assert.Equal("draw lsTexturasEMA", Last());
 		Press(E, Mouse0, A);
 		Assert.True(Logged("sound golpe"));
 		Run(9);
@@ -93,12 +53,12 @@ public class LiftTests : Escena
 		Assert.True(GameObject.Find("humo").particleEmitter.emit);
 		Assert.True(GameObject.Find("Camera").GetComponent<CamShake>().fin);
 		Assert.True(Logged("sound panel_cae"));
-		Assert.Equal("draw W", Last());
+		Assert.Equal("draw lsTexturasW", Last());
 		Press(W);
 		Assert.True(GameObject.Find("as").animation.isPlaying);
 		Assert.True(Logged("sound door_open"));
 		Run(1);
-		Assert.Equal("draw WS", Last());
+		Assert.Equal("draw lsTexturasWS", Last());
 		Press(W, KeyCode.Space);
 		Assert.True(Logged("sound salir"));
 		Run(19);
@@ -123,7 +83,7 @@ public class LiftTests : Escena
 			if (estados[^1] != (luz.enabled ? '1' : '0')) estados += luz.enabled ? '1' : '0';
 		}
 		Assert.Equal("1010101", estados);
-		Assert.False(GameObject.Find("luz_piso").light.enabled);
+		Assert.False(GameObject.Find("luz_piso_pb").light.enabled);
 		Assert.Equal(new Color(0.5f, 0, 0), luz.color);
 		Assert.True(Logged("sound clip"));
 		Assert.False(luz.audio.isPlaying);
@@ -137,10 +97,10 @@ public class LiftTests : Escena
 		Lift();
 		Down(palm, fist);
 		Assert.Equal("draw textDie", Last());
-		Assert.False(Logged("draw W"));
+		Assert.False(Logged("draw lsTexturasW"));
 		Press(KeyCode.Space);
 		Assert.Equal(2, Count("load Escena_QTE"));
-		Assert.Equal("draw E", Last());
+		Assert.Equal("draw lsTexturasE", Last());
 	}
 
 	[Theory]
@@ -183,8 +143,8 @@ public class LiftTests : Escena
 		Run(21);
 		Assert.Equal("Demo_Ending", LoadingScreen.a_cargar);
 		Assert.Equal("Loading", Application.loadedLevelName);
-		Assert.Contains("draw E", Engine.log);
-		Assert.DoesNotContain(Engine.log, e => e.StartsWith("draw ") && e != "draw E");
+		Assert.Contains("draw lsTexturasE", Engine.log);
+		Assert.DoesNotContain(Engine.log, e => e.StartsWith("draw ") && e != "draw lsTexturasE");
 	}
 
 	[Fact]

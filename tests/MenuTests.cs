@@ -30,6 +30,17 @@ public class MenuTests : Escena
 		Press(KeyCode.Return);
 	}
 
+	// The flash sound, then Loading once for Demo_Intro about 2.5 s later.
+	static void NuevoTrasElFlash()
+	{
+		Assert.True(Logged("sound polaroid_shot"));
+		Run(2.2f);
+		Assert.False(Logged("load Loading"));
+		Run(0.4f);
+		Assert.Equal(1, Count("load Loading"));
+		Assert.Equal("Demo_Intro", LoadingScreen.a_cargar);
+	}
+
 	[Fact]
 	public void KeyboardMenuStartsANewGameAfterTheFlash()
 	{
@@ -40,12 +51,7 @@ public class MenuTests : Escena
 		Press(KeyCode.UpArrow);
 		Assert.Equal("draw new_game", Opcion());
 		Press(KeyCode.Return);
-		Assert.True(Logged("sound polaroid_shot"));
-		Run(2.2f);
-		Assert.False(Logged("load Loading"));
-		Run(0.4f);
-		Assert.Equal(1, Count("load Loading"));
-		Assert.Equal("Demo_Intro", LoadingScreen.a_cargar);
+		NuevoTrasElFlash();
 	}
 
 	[Fact]
@@ -93,12 +99,7 @@ public class MenuTests : Escena
 		Apunta(0);
 		Press(KeyCode.Mouse0);
 		Assert.Equal("draw new_game", Opcion());
-		Assert.True(Logged("sound polaroid_shot"));
-		Run(2.2f);
-		Assert.False(Logged("load Loading"));
-		Run(0.4f);
-		Assert.Equal(1, Count("load Loading"));
-		Assert.Equal("Demo_Intro", LoadingScreen.a_cargar);
+		NuevoTrasElFlash();
 	}
 
 	[Fact]
