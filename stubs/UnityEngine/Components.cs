@@ -129,7 +129,7 @@ namespace UnityEngine
 		public void Stop() { end = -1; looping = false; }
 	}
 
-	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+	public enum WrapMode { Default = 0, Once = 1, Loop = 2 }
 
 	public class AnimationClip : Object
 	{
@@ -187,7 +187,7 @@ namespace UnityEngine
 		{
 			if (s.start < 0) return false;
 			WrapMode mode = s.wrapMode != WrapMode.Default ? s.wrapMode : wrapMode;
-			if (mode == WrapMode.Loop || mode == WrapMode.PingPong || mode == WrapMode.ClampForever) return true;
+			if (mode == WrapMode.Loop) return true;
 			if ((Time.time - s.start) * Math.Abs(s.speed) < s.clip.length) return true;
 			s.start = -1;
 			return false;

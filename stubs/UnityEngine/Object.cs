@@ -66,7 +66,6 @@ namespace UnityEngine
 
 		public override bool Equals(object o) { return o is Object obj ? this == obj : o == null && destroyed; }
 		public override int GetHashCode() { return base.GetHashCode(); }
-		public override string ToString() { return name; }
 	}
 
 	public sealed class GameObject : Object
