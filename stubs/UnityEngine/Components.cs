@@ -357,10 +357,14 @@ namespace UnityEngine
 
 		static void Send((Collider, Collider) pair, string message)
 		{
-			foreach (Component c in pair.Item1.gameObject.components.ToArray())
-				if (c is MonoBehaviour mb && !mb.destroyed) Engine.Invoke(mb, message, pair.Item2);
-			foreach (Component c in pair.Item2.gameObject.components.ToArray())
-				if (c is MonoBehaviour mb && !mb.destroyed) Engine.Invoke(mb, message, pair.Item1);
+			Send(pair.Item1, pair.Item2, message);
+			Send(pair.Item2, pair.Item1, message);
+		}
+
+		static void Send(Collider to, Collider other, string message)
+		{
+			foreach (Component c in to.gameObject.components.ToArray())
+				if (c is MonoBehaviour mb && !mb.destroyed) Engine.Invoke(mb, message, other);
 		}
 	}
 }
