@@ -42,7 +42,8 @@ public abstract class Escena
 
 	/// <summary>
 	/// The player as the levels have it: "prefab_player" at the origin facing +z, with its motor,
-	/// mouse looks, "Main Camera", hand, lights, feet, speech and the puzzle, album and scare cameras.
+	/// mouse looks, "Main Camera", hand, lights, feet, speech and the puzzle, album and scare cameras;
+	/// the cameras of the view and of the hand and the foot are its children.
 	/// </summary>
 	protected static CharacterMovement Jugador()
 	{
@@ -63,11 +64,13 @@ public abstract class Escena
 		cm.main_cam_mouse = cm.camPlayerView.gameObject;
 		cm.player_mouse = p;
 		cm.camPlayerBrazo = Cam("camPlayerBrazo", true);
+		cm.camPlayerBrazo.transform.parent = p.transform;
 		cm.camPuzzleBase = Cam("camPuzzleBasement", false);
 		cm.camPuzzlePB = Cam("camPuzzlePB", false);
 		cm.camAlbum = Cam("camAlbum", false);
 		cm.camScareJosh = Cam("camScareJosh", false);
 		Foot pie = Obj("pies", typeof(AudioSource), typeof(Foot)).GetComponent<Foot>();
+		pie.transform.parent = p.transform;
 		pie.jugador = p;
 		pie.lsPasos.AddRange(new[] { Clip("paso_madera"), Clip("paso_cemento"), Clip("paso_cerebro") });
 		cm.pies = pie.gameObject;

@@ -103,6 +103,7 @@ public class PlayerTests : Escena
 		Engine.mouse = new Vector3(10, 100, 0);
 		Engine.Step(dt);
 		Assert.Equal(20, p.rotation.eulerAngles.y, 1);
+		Assert.Equal(20, cam.rotation.eulerAngles.y, 1);
 		Assert.Equal(300, cam.rotation.eulerAngles.x, 1);
 		cm.FreezeJugador();
 		Engine.mouse = new Vector3(30, 0, 0);
@@ -119,7 +120,8 @@ public class PlayerTests : Escena
 		Engine.keys.Add(KeyCode.W);
 		Run(0.3f);
 		Assert.Equal(y, p.position.y, 1);
-		Assert.True(p.position.z > 30);
+		// The camera and the foot go along.
+		Assert.True(p.position.z > 30 && cam.position.z > 30 && cm.pies.transform.position.z > 30);
 	}
 
 	[Fact]
@@ -131,6 +133,7 @@ public class PlayerTests : Escena
 		GameObject piso = Obj("piso_cemento", typeof(BoxCollider));
 		piso.collider.isTrigger = true;
 		piso.transform.position = new Vector3(0, -1.2f, 0);
+		piso.transform.localScale = new Vector3(10, 1, 1000);
 		Engine.keys.Add(KeyCode.W);
 		Run(0.5f);
 		Assert.Equal(1, Count("sound paso_cemento"));
@@ -226,13 +229,14 @@ public class PlayerTests : Escena
 	{
 		CharacterMovement cm = Jugador();
 		ElementoHandler fuse = Trigger("t_trigger_fuse", cm, "fuse", -5);
-		Trigger("u_trigger_llave", cm, "puerta").transform.position = new Vector3(10, 0, 0);
+		Trigger("u_trigger_llave", cm, "puerta").transform.position = new Vector3(0, 0, -3);
 		Press(KeyCode.E);
 		Assert.False(Logged("draw tomar"));
 		fuse.visibility_object.transform.position = new Vector3(0, 1, 5);
 		Engine.Step(dt);
 		Assert.True(Logged("draw tomar"));
-		cm.transform.position = new Vector3(10, 0, 0);
+		// A step back: the fuse is still in view.
+		cm.transform.position = new Vector3(0, 0, -3);
 		Engine.Step(dt);
 		Engine.log.Clear();
 		Press(KeyCode.E);

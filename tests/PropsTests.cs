@@ -214,6 +214,7 @@ public class PropsTests : Escena
 		GameObject mano = Clips(Obj("mano"), 1, "abre").gameObject;
 		GameObject vista = Obj("vista", typeof(Renderer));
 		vista.transform.position = new Vector3(0, 0, 5);
+		vista.transform.localScale = new Vector3(40, 1, 1);
 		GameObject[] t = new GameObject[8];
 		Material[] m = new Material[7];
 		for (int i = 0; i < 8; i++)

@@ -66,14 +66,14 @@ public class ScareTests : Escena
 		Assert.False(luz.enabled);
 		Assert.True(josh.animation.isPlaying);
 		Assert.Equal(0.8f, josh.animation["mutant_jump_attack_3"].speed);
-		Va(50); Engine.Step(dt);
+		Va(-50); Engine.Step(dt);
 		Assert.NotNull(z.GetComponent<scaryJump>());
 		Run(6);
 		Assert.True(luz.enabled && rb.isKinematic && !rb.useGravity && cm.animation.isPlaying);
 		Assert.Equal(new[] { "sound apagon", "sound chan", "sound hit" }, Sounds());
 		Assert.Equal(0, Alfa(boy));
 		Va(0); Engine.Step(dt);
-		Va(50); Engine.Step(dt);
+		Va(-50); Engine.Step(dt);
 		Assert.Null(z.GetComponent<scaryJump>());
 	}
 

@@ -8,11 +8,11 @@ public class WorldTests : Escena
 	puzzleHandler ph;
 	static readonly Vector3 caja = new Vector3(-7.46242f, 6.79006f, -34.94209f);
 
-	// A renderer 5 ahead of the main camera, which stays at the origin facing +z.
-	static GameObject Visto(string name)
+	// A renderer 5 ahead of the main camera, at the origin (or at x) facing +z.
+	static GameObject Visto(string name, float x = 0)
 	{
 		GameObject g = Obj(name, typeof(Renderer));
-		g.transform.position = new Vector3(0, 0, 5);
+		g.transform.position = new Vector3(x, 0, 5);
 		return g;
 	}
 
@@ -126,7 +126,7 @@ public class WorldTests : Escena
 		t.transform.position = new Vector3(30, 0, 0);
 		ElementoHandler eh = t.GetComponent<ElementoHandler>();
 		eh.player = cm.gameObject;
-		eh.visibility_object = Visto("chest");
+		eh.visibility_object = Visto("chest", 30);
 		chestHandler ch = t.GetComponent<chestHandler>();
 		ch.elemento_a_usar = eh.visibility_object;
 		Clips(ch.elemento_a_usar, 1, "open");
@@ -345,6 +345,8 @@ public class WorldTests : Escena
 			Clips(Obj("door_garage", typeof(abrePuertaGarage)), 3, "abre");
 			GameObject key = Visto("key_chest");
 			key.renderer.enabled = false;
+			// Ahead of the player once Vuelta has moved and turned it.
+			key.transform.position = new Vector3(-13.7f, 0, 1.5f);
 			GameObject t = Trigger("t_trigger_llave_chest_pb", typeof(ElementoHandler));
 			t.transform.position = new Vector3(-8.7f, 0, 1.5f);
 			t.collider.enabled = false;

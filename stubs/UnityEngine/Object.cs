@@ -199,10 +199,32 @@ namespace UnityEngine
 
 	public class Transform : Component
 	{
-		public Vector3 position;
-		public Quaternion rotation = Quaternion.identity;
+		Vector3 localPosition;
+		Quaternion localRotation = Quaternion.identity;
+		Transform padre;
 		public Vector3 localScale = Vector3.one;
-		public Transform parent;
+
+		// In world space; a child keeps its position and rotation relative to its parent.
+		public Vector3 position
+		{
+			get { return padre == null ? localPosition : padre.position + padre.rotation * localPosition; }
+			set { localPosition = padre == null ? value : Inversa(padre.rotation) * (value - padre.position); }
+		}
+
+		public Quaternion rotation
+		{
+			get { return padre == null ? localRotation : padre.rotation * localRotation; }
+			set { localRotation = padre == null ? value : Inversa(padre.rotation) * value; }
+		}
+
+		// Setting it keeps the world pose, as Unity does.
+		public Transform parent
+		{
+			get { return padre; }
+			set { Vector3 p = position; Quaternion r = rotation; padre = value; position = p; rotation = r; }
+		}
+
+		static Quaternion Inversa(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
 
 		public void Translate(Vector3 translation, Space relativeTo = Space.Self)
 		{
