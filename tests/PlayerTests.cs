@@ -130,6 +130,7 @@ public class PlayerTests : Escena
 		CharacterMovement cm = Jugador();
 		Transform pie = cm.pies.transform;
 		cm.pies.AddComponent<BoxCollider>();
+		cm.pies.AddComponent<Rigidbody>();
 		GameObject piso = Obj("piso_cemento", typeof(BoxCollider));
 		piso.collider.isTrigger = true;
 		piso.transform.position = new Vector3(0, -1.2f, 0);
@@ -205,10 +206,12 @@ public class PlayerTests : Escena
 	{
 		CharacterMovement cm = Jugador();
 		Trigger("t_trigger_llave", cm, "key");
-		Engine.Step(dt);
+		Run(0.1f);
 		Assert.True(Logged("draw tomar"));
 		Press(KeyCode.E);
+		Press(KeyCode.E);
 		Assert.Equal("Llave vieja", Assert.Single(gameManager.lsInventario).Descripcion);
+		Assert.DoesNotContain(Engine.log, e => e.StartsWith("error"));
 		Assert.Null(GameObject.Find("key"));
 		Assert.Null(GameObject.Find("t_trigger_llave"));
 		Assert.True(Logged(Llave));
@@ -229,11 +232,13 @@ public class PlayerTests : Escena
 	{
 		CharacterMovement cm = Jugador();
 		ElementoHandler fuse = Trigger("t_trigger_fuse", cm, "fuse", -5);
+		// A still floor under the trigger sets nothing off.
+		Obj("piso_madera", typeof(BoxCollider));
 		Trigger("u_trigger_llave", cm, "puerta").transform.position = new Vector3(0, 0, -3);
 		Press(KeyCode.E);
 		Assert.False(Logged("draw tomar"));
 		fuse.visibility_object.transform.position = new Vector3(0, 1, 5);
-		Engine.Step(dt);
+		Run(0.1f);
 		Assert.True(Logged("draw tomar"));
 		// A step back: the fuse is still in view.
 		cm.transform.position = new Vector3(0, 0, -3);

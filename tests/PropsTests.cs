@@ -194,8 +194,9 @@ public class PropsTests : Escena
 		Run(2);
 		Assert.True(Logged("draw ver"));
 		tv.transform.position = new Vector3(0, 0, -5);
+		Engine.log.Clear();
 		Press(KeyCode.E);
-		Assert.False(Logged("sound tv_audio"));
+		Assert.False(Logged("sound tv_audio") || Logged("draw ver"));
 		tv.transform.position = new Vector3(0, 0, 5);
 		Press(KeyCode.E);
 		Assert.True(Logged("sound tv_audio") && o.movTexture.isPlaying);

@@ -85,7 +85,7 @@ public class ScareTests : Escena
 		Clips(josh, 2, "walk");
 		walkingJoshHelp w = Zona(typeof(AudioSource), typeof(walkingJoshHelp)).GetComponent<walkingJoshHelp>();
 		w.boy = w.punto_de_enfoque = boy; w.josh_animado = josh; w.time_to_scare = 3; w.chan_sound = Clip("chan");
-		Engine.Step(dt); Engine.Step(dt);
+		Engine.Step(dt);
 		Assert.True(boy.renderer.enabled);
 		Assert.Equal(0, Alfa(boy));
 		Run(1);
@@ -215,12 +215,11 @@ public class ScareTests : Escena
 		Assert.True(!tw.enabled && mus.isPlaying && sol.enabled && a.lsLuces[0].enabled);
 		string[] todo = { "sound musica", "sound apago", "sound grito", "sound risa", "sound musica", "sound enciendo" };
 		Assert.Equal(todo, Sounds());
-		// Entering again only turns the lights off.
+		// Entering again plays nothing and leaves the twirl off; the spent countdown turns the lights
+		// back on in the same frame.
 		Va(50); Engine.Step(dt);
 		Va(0); Engine.Step(dt);
-		Assert.True(!sol.enabled && !tw.enabled && mus.isPlaying);
-		Run(3.1f);
-		Assert.True(sol.enabled);
+		Assert.True(sol.enabled && !tw.enabled && mus.isPlaying);
 		Assert.Equal(todo, Sounds());
 	}
 }

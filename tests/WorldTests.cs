@@ -57,7 +57,7 @@ public class WorldTests : Escena
 		pe.error_objeto = "LOCKED";
 		pe.requiere_objeto = item > 0;
 		pe.objeto_requerido = item;
-		Engine.Step(dt);
+		Run(0.1f);
 		return pe;
 	}
 

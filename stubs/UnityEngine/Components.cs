@@ -338,7 +338,11 @@ namespace UnityEngine
 			return near <= far;
 		}
 
-		// Enter on the first frame two boxes overlap (one a trigger), Stay while they do, Exit when they part.
+		// A CharacterController, or a collider whose object has a Rigidbody.
+		static bool Moving(Collider c) { return c is CharacterController || c.gameObject.GetComponent<Rigidbody>() != null; }
+
+		// Enter on the first frame two boxes overlap (one a trigger, one moving), Stay while they do,
+		// Exit when they part.
 		internal static void SendTriggers()
 		{
 			List<Collider> live = Live();
@@ -347,7 +351,7 @@ namespace UnityEngine
 				for (int j = i + 1; j < live.Count; j++)
 				{
 					Collider a = live[i], b = live[j];
-					if ((a.isTrigger || b.isTrigger) && a.gameObject != b.gameObject && a.box.Intersects(b.box)) now.Add((a, b));
+					if ((a.isTrigger || b.isTrigger) && (Moving(a) || Moving(b)) && a.gameObject != b.gameObject && a.box.Intersects(b.box)) now.Add((a, b));
 				}
 			foreach (var pair in now) Send(pair, touching.Contains(pair) ? "OnTriggerStay" : "OnTriggerEnter");
 			foreach (var pair in touching)
