@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -24,6 +25,7 @@ public class ScareTests : Escena
 	static float Alfa(GameObject go) { return go.renderer.material.color.a; }
 	static Vector3 Mira(Camera c) { return c.transform.rotation * new Vector3(0, 0, 1); }
 	static string[] Sounds() { return Engine.log.FindAll(e => e.StartsWith("sound ")).ToArray(); }
+	static float Parpado(blinking b) { return (float)typeof(blinking).GetField("dist_upper", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(b); }
 
 	[Fact]
 	public void ScareCameraTurnsToTheBoyThenBackFreesThePlayerAndTheBoyFades()
@@ -178,7 +180,10 @@ public class ScareTests : Escena
 		Run(3);
 		Assert.Equal(2, b.speed);
 		Assert.Null(z.GetComponent<triggerBlinkBoy>());
-		Run(3.2f);
+		// The last blink closes the eyes and opens them again.
+		float cerrado = 0;
+		for (int i = 0; i < 96; i++) { Engine.Step(dt); cerrado = System.Math.Max(cerrado, Parpado(b)); }
+		Assert.True(cerrado >= 3.5f && Parpado(b) <= 0);
 		Assert.Equal(0, Alfa(boy));
 	}
 

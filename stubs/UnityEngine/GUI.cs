@@ -24,23 +24,25 @@ namespace UnityEngine
 		public static GUISkin skin;
 		public static Color color = Color.white;
 		public static int depth;
+		internal static bool repaint = true;
 
 		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode = ScaleMode.StretchToFill, bool alphaBlend = true, float imageAspect = 0)
 		{
-			Engine.Log("draw " + (image == null ? "null" : image.name));
+			if (repaint) Engine.Log("draw " + (image == null ? "null" : image.name));
 		}
 
 		public static void Label(Rect position, string text, GUIStyle style)
 		{
-			Engine.Log("label " + text);
+			if (repaint) Engine.Log("label " + text);
 		}
 
-		// True when the left button is released this frame over the rectangle (GUI y runs down).
+		// True when the left button is released this frame over the rectangle (GUI y runs down), in
+		// the frame's first event only.
 		public static bool Button(Rect position, Texture image, GUIStyle style)
 		{
 			DrawTexture(position, image);
 			Vector3 m = Input.mousePosition;
-			return Input.GetKeyUp(KeyCode.Mouse0) && position.Contains(new Vector2(m.x, Screen.height - m.y));
+			return !repaint && Input.GetKeyUp(KeyCode.Mouse0) && position.Contains(new Vector2(m.x, Screen.height - m.y));
 		}
 	}
 }
