@@ -177,7 +177,10 @@ public class ScareTests : Escena
 		Assert.Equal(0.8f, b.speed);
 		Assert.True(Alfa(boy) > 0.1f);
 		Assert.Equal(new[] { "sound laughter", "sound oh_god" }, Sounds());
-		Run(3);
+		// The fade-in, asked for again each frame, ends in its 3 s.
+		Run(2.6f);
+		Assert.Equal(1, Alfa(boy));
+		Run(0.4f);
 		Assert.Equal(2, b.speed);
 		Assert.Null(z.GetComponent<triggerBlinkBoy>());
 		// The last blink closes the eyes and opens them again.

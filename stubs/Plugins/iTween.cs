@@ -1,5 +1,6 @@
 // Stand-in for the iTween tweening plug-in, written from its callers: FadeTo and FadeFrom ease the
-// alpha of the object's material colour over the given seconds; a new call replaces a running fade.
+// alpha of the object's material colour over the given seconds; a call that repeats the running fade
+// (same end alpha and time) leaves it running, one with other values replaces it.
 using UnityEngine;
 
 public class iTween : MonoBehaviour {
@@ -18,6 +19,7 @@ public class iTween : MonoBehaviour {
 	private static void Fade(GameObject target, float from, float to, float time) {
 		iTween tween = target.GetComponent<iTween>();
 		if (!tween) tween = target.AddComponent<iTween>();
+		else if (tween.hasta == to && tween.duracion == time && tween.transcurrido < time) return;
 		tween.desde = from;
 		tween.hasta = to;
 		tween.duracion = time;
