@@ -40,7 +40,7 @@ public class CamShake : MonoBehaviour {
 			if (shake_final_fin || shake_down_fin)
 			{
 				transform.position = Vector3.Lerp(transform.position, posicion_camara_original + new Vector3(-2f, -4f, -2f), Time.deltaTime * 10);
-				transform.rotation = Quaternion.Lerp(transform.rotation, new Quaternion(-45f, 10f, 75f, 0), Time.deltaTime * 10);
+				transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.Euler(-45f, 10f, 75f), Time.deltaTime * 10);
 
 			}
 			// Only after the final shake. Rounding matches a band: with original y 10.2, any y

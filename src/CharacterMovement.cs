@@ -602,6 +602,7 @@ public class CharacterMovement : MonoBehaviour {
 	
 	public void GoBlackness(float timer_black){
 		tiempo_en_negro = timer_black;
+		blackness = true;
 	}
 	
 	public void AssignTargetScare(string who){

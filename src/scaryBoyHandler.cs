@@ -30,9 +30,7 @@ public class scaryBoyHandler : MonoBehaviour {
 			}
 		}
 		
-		// Also true before the trigger whenever timer_cara starts at 0 or less, so music is played
-		// each frame.
-		if (timer_cara <= 0){
+		if (displaying && timer_cara <= 0){
 			musica.Play();
 			displaying = false;
 			player.SendMessage("UnFreezeJugador");

@@ -39,7 +39,7 @@ public class scaryHandler : MonoBehaviour {
 		
 		// The light rises from 10 to 8, falls from 8 to 6, rises from 6 to 4, then falls to 0;
 		// each step is per frame, so it depends on frame rate.
-		if(timer >= 8 && timer <=10)
+		if(started && timer >= 8 && timer <=10)
 			luz.intensity += .02f;
 		
 		if(timer >= 6 && timer <=8)

@@ -24,7 +24,7 @@ public class trigger_translate : MonoBehaviour {
 			desde.rotation = Random.rotation;
 			desde.position = hasta.position;
 		} else {
-			Application.LoadLevel("");
+			Application.LoadLevel("Escena_QTE_Loop");
 		}
     }
 	

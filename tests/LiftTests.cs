@@ -89,6 +89,17 @@ public class LiftTests : Escena
 		Assert.False(luz.audio.isPlaying);
 	}
 
+	[Fact]
+	public void FinalShakeSettlesTheCameraTurnedToItsEulerAngles()
+	{
+		GameObject cam = Obj("Camera", typeof(CamShake));
+		cam.SendMessage("ShakeFinal", 1f);
+		cam.SendMessage("DesactivarShakeFinal", Vector3.zero);
+		Engine.Step(0.1f); // a frame of 0.1 s or more settles at once
+		Vector3 d = cam.transform.rotation * Vector3.up - Quaternion.Euler(-45, 10, 75) * Vector3.up;
+		Assert.True(d.magnitude < 0.01f);
+	}
+
 	[Theory]
 	[InlineData(false, 4)]
 	[InlineData(true, 9)] // the fist comes back above y -150: too late

@@ -203,6 +203,16 @@ public class PropsTests : Escena
 	}
 
 	[Fact]
+	public void SolvedTranslateTriggerLoadsTheLoop()
+	{
+		GameObject p = Visita();
+		trigger_translate tt = Zona<trigger_translate>(100);
+		tt.SendMessage("EstaResuelto");
+		Ir(p, 100);
+		Assert.Equal(new[] { "load Escena_QTE_Loop" }, Engine.log.FindAll(e => e.StartsWith("load ")));
+	}
+
+	[Fact]
 	public void OpenDoorLocksAllTillTheResetZoneExitLoadsTheLoop()
 	{
 		GameObject p = Jugador().gameObject;

@@ -48,6 +48,14 @@ public class ScareTests : Escena
 		Run(2);
 		Assert.Equal("Transparent/VertexLit", boy.renderer.material.shader.name);
 		Assert.True(Alfa(boy) < 0.5f);
+		// A blackout sent to the player draws the black screen for its time, then stops.
+		cm.SendMessage("GoBlackness", 1f);
+		Engine.Step(dt);
+		Assert.True(Logged("draw blackness_back"));
+		Run(1);
+		int negros = Count("draw blackness_back");
+		Engine.Step(dt);
+		Assert.Equal(negros, Count("draw blackness_back"));
 	}
 
 	[Fact]
@@ -117,8 +125,9 @@ public class ScareTests : Escena
 		s.player = cm.gameObject;
 		s.camScary = Cam("camScary", false); s.camBrazo = cm.camPlayerBrazo; s.camPlayer = cm.camPlayerView;
 		s.cry = Clip("cry"); s.heart = Clip("heart"); s.chan = Clip("chan"); s.ohgod = Clip("ohgod");
-		Engine.Step(dt);
+		Run(1);
 		Assert.False(s.camScary.enabled);
+		Assert.Equal(1, s.luz.intensity);
 		Va(50); Engine.Step(dt);
 		z.SendMessage("EnableScary");
 		Va(0); Run(1);
@@ -154,6 +163,7 @@ public class ScareTests : Escena
 		Assert.False(z.active);
 		Assert.Equal(caras, Count("draw cara"));
 		Assert.Equal(1, Count("sound scream"));
+		Assert.Equal(2, Count("sound musica"));
 	}
 
 	[Fact]
