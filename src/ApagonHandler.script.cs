@@ -19,6 +19,7 @@ public class ApagonHandler : MonoBehaviour {
 	private	GameObject	handler;
 	private bool play_encendido;
 	private bool play_apagado;
+	private float tiempo_inicial;
 	
 	public	List<GameObject> lsAudiosToPlay;
 	// Use this for initialization
@@ -26,6 +27,7 @@ public class ApagonHandler : MonoBehaviour {
 		// Found by full hierarchy path; renaming these objects breaks the lookups here.
 		player_cam = GameObject.Find ("prefab_player_v6/prefab_player/Main Camera");
 		handler = GameObject.Find ("mazeHandler");
+		tiempo_inicial = tiempo;
 	}
 	
 	// Update is called once per frame
@@ -70,6 +72,7 @@ public class ApagonHandler : MonoBehaviour {
 			play_encendido = true;
 		}
 		luz_enabled = false;
+		tiempo = tiempo_inicial;
 		luz_direccional.enabled = false;
 		foreach(Light l in lsLuces){
 			l.enabled = false;

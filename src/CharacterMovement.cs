@@ -876,7 +876,7 @@ public class CharacterMovement : MonoBehaviour {
 				audio_speeches.SendMessage("Speech",4);
 			break;
 			case 5:
-				mensajeGUI = "YOU'VE PICKED UP A KEY";
+				mensajeGUI = "YOU'VE PICKED UP AN AXE";
 				eInv.ElementoEncontrado = true;
 				eInv.ElementoUtilizado = false;
 				eInv.Descripcion = "Hachaa";

@@ -93,11 +93,11 @@ public class gameManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// _puzzleFPSok of 1 marks the second ground-floor puzzle solved. The return itself is applied
-	/// by Update once Piso_pb is loaded.
+	/// _puzzleFPSok of 1 marks the second ground-floor puzzle solved, any other value unsolved. The
+	/// return itself is applied by Update once Piso_pb is loaded.
 	/// </summary>
 	public static void Vuelta(int _puzzleFPSok){
-		if(_puzzleFPSok == 1) puzzlePBResuelto_2 = true;
+		puzzlePBResuelto_2 = _puzzleFPSok == 1;
 		vuelta_pb = true;
 	}
 	

@@ -70,6 +70,8 @@ public class lookandfeelmenu : MonoBehaviour {
 		gameManager.puzzleBasementResuelto = false;
 		puzzleHandler.lsSwitches.Clear ();
 		gameManager.lsInventario.Clear();
+		gameManager.lsFotos.Clear();
+		gameManager.linterna = false;
 	}
 	
 	void OnGUI(){

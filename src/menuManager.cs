@@ -48,7 +48,8 @@ public class menuManager : MonoBehaviour {
 	{
 		
 		// Down stops at salir and up stops at nuevo; the change sound plays even at either end.
-		if(Input.GetKeyUp(KeyCode.DownArrow))
+		// Once Return has started the countdown the choice stays.
+		if(Input.GetKeyUp(KeyCode.DownArrow) && !countdown)
 		{
 			audio.PlayOneShot(change);
 			switch(estado_menu)
@@ -68,7 +69,7 @@ public class menuManager : MonoBehaviour {
 				break;
 			}
 		}
-		if(Input.GetKeyUp(KeyCode.UpArrow))
+		if(Input.GetKeyUp(KeyCode.UpArrow) && !countdown)
 		{
 			audio.PlayOneShot(change);
 			switch(estado_menu)
@@ -124,6 +125,8 @@ public class menuManager : MonoBehaviour {
 	
 	public void NuevoJuego()
 	{
+		gameManager.lsFotos.Clear();
+		gameManager.linterna = false;
 		LoadingScreen.a_cargar = "Demo_Intro";
 		Application.LoadLevel("Loading");
 	}

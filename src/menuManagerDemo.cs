@@ -56,8 +56,9 @@ public class menuManagerDemo : MonoBehaviour {
 		{
 			if(hit.transform.gameObject.name=="btn_new")
 			{
-				// Hovering alone selects the option, so the image shown follows the mouse.
-				estado_menu = opcion.nuevo;
+				// Hovering alone selects the option, so the image shown follows the mouse until a
+				// click starts the countdown.
+				if(!countdown) estado_menu = opcion.nuevo;
 				if(Input.GetKeyUp(KeyCode.Mouse0))
 				{
 					audio.PlayOneShot(polaroid_shot);
@@ -66,7 +67,7 @@ public class menuManagerDemo : MonoBehaviour {
 			}
 			if(hit.transform.gameObject.name=="btn_exit")
 			{
-				estado_menu = opcion.salir;
+				if(!countdown) estado_menu = opcion.salir;
 				if(Input.GetKeyUp(KeyCode.Mouse0))
 				{
 					audio.PlayOneShot(polaroid_shot);
@@ -123,6 +124,8 @@ public class menuManagerDemo : MonoBehaviour {
 	
 	public void NuevoJuego()
 	{
+		gameManager.lsFotos.Clear();
+		gameManager.linterna = false;
 		LoadingScreen.a_cargar = "Demo_Intro";
 		Application.LoadLevel("Loading");
 	}

@@ -233,11 +233,12 @@ public class ScareTests : Escena
 		Assert.True(!tw.enabled && mus.isPlaying && sol.enabled && a.lsLuces[0].enabled);
 		string[] todo = { "sound musica", "sound apago", "sound grito", "sound risa", "sound musica", "sound enciendo" };
 		Assert.Equal(todo, Sounds());
-		// Entering again plays nothing and leaves the twirl off; the spent countdown turns the lights
-		// back on in the same frame.
+		// Entering again turns the lights off for the whole countdown again, with no sound and no twirl.
 		Va(50); Engine.Step(dt);
-		Va(0); Engine.Step(dt);
-		Assert.True(sol.enabled && !tw.enabled && mus.isPlaying);
+		Va(0); Run(2.9f);
+		Assert.True(!sol.enabled && !tw.enabled && mus.isPlaying);
+		Run(0.2f);
+		Assert.True(sol.enabled);
 		Assert.Equal(todo, Sounds());
 	}
 }
