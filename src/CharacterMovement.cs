@@ -89,7 +89,7 @@ public class CharacterMovement : MonoBehaviour {
 			linterna.enabled = true;
 		}
 		// Font size scales with screen width: at 1920 pixels wide the label text is 40 points.
-		guifontsize.fontSize = System.Convert.ToInt32(Screen.width/48);
+		guifontsize.fontSize = Screen.width/48;
 		guifontsize.normal.textColor = Color.white;
 		medio = new Rect(Screen.width/2-Screen.width/9,(Screen.height/2-Screen.height/10),Screen.width/3,60);
 		icono_GUI_rect = new Rect((Screen.width-Screen.width/6),(Screen.height-Screen.height/4.2f),Screen.width/6,Screen.width/6);

@@ -11,7 +11,7 @@ public class LightningManager : MonoBehaviour
 	{
 		// Collects the LightningSettings objects present at Start only; ones created later are not
 		// included.
-		arcs = System.Linq.Enumerable.ToList(GameObject.FindObjectsOfType(typeof(LightningSettings)) as LightningSettings[]);
+		arcs = (GameObject.FindObjectsOfType(typeof(LightningSettings)) as LightningSettings[]).ToList();
 	}
 	
 	public void OnGUI()

@@ -23,7 +23,7 @@ public class MovingForward : MonoBehaviour {
 	
 	void Update(){
 		if(mover){ 
-			tiempo += Time.deltaTime * 1.0f;
+			tiempo += Time.deltaTime;
 			print (tiempo);
 			transform.position 
 				= Vector3.Lerp(transform.position,new Vector3(transform.position.x-0.1f,transform.position.y,transform.position.z),0.3f);

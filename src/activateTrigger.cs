@@ -19,6 +19,6 @@ public class activateTrigger : MonoBehaviour {
 	
 	void OnTriggerEnter()
 	{
-		to_activate.gameObject.collider.enabled = true;
+		to_activate.collider.enabled = true;
 	}
 }

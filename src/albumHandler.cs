@@ -28,7 +28,7 @@ public class albumHandler : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// Font size scales with screen width, e.g. 1920 / 48 = 40 px (integer division).
-		guifontsize.fontSize = System.Convert.ToInt32(Screen.width/48);
+		guifontsize.fontSize = Screen.width/48;
 		guifontsize.normal.textColor = new Color(0.75f,0,0);
 		playing_speech = false;
 	}
@@ -44,7 +44,7 @@ public class albumHandler : MonoBehaviour {
 		if (gameManager.album_iniciado){
 			GUI.skin = skin;
 
-			GUI.Label(new Rect(Screen.width/3.6f ,Screen.width/30, Screen.width/20, Screen.width/20), (pagina).ToString(), guifontsize); 
+			GUI.Label(new Rect(Screen.width/3.6f ,Screen.width/30, Screen.width/20, Screen.width/20), pagina.ToString(), guifontsize); 
 						
 			// Only pages 1 to 5 have content; pages 6 to 20 fall to default and stay blank.
 			switch (pagina){

@@ -19,7 +19,7 @@ public class blackness_test : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Runs every frame once salio is set, so the fade is restarted repeatedly.
-		if (salio) iTween.FadeTo(boy.gameObject, 0, 2);
+		if (salio) iTween.FadeTo(boy, 0, 2);
 	}
 
 	void OnTriggerEnter(Collider col){

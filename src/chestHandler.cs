@@ -1,5 +1,4 @@
 using UnityEngine;
-using System;
 
 /// <summary>
 /// Chest that opens only when the inventory holds item number 4, then arms the axe trigger after a
@@ -29,7 +28,7 @@ public class chestHandler : MonoBehaviour {
 	bool btn_habilitado = true;
 	
 	void Start () {
-	guifontsize.fontSize = Convert.ToInt32(Screen.width / 48);
+	guifontsize.fontSize = Screen.width / 48;
 	guifontsize.normal.textColor = Color.white;
 	medio_msg = new Rect(Screen.width/2-Screen.width/9,Screen.height/2-100,Screen.width/3,60);
 	}

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System;
 
 /// <summary>
 /// Ending screen flow: the image fades in and holds until Escape, then fades out, starts the rain
@@ -48,7 +47,7 @@ public class demoEnding : MonoBehaviour {
 	        Screen.showCursor = false;
 			Screen.lockCursor = false;
 			
-			guifontsize.fontSize = Convert.ToInt32(Screen.width/16);
+			guifontsize.fontSize = Screen.width/16;
 			guifontsize.normal.textColor = Color.black;
 	
 			CargarIQ ();

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System;
 using System.Xml.Serialization;
 using System.Collections.Generic;
 
@@ -49,7 +48,7 @@ public class gameManager : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         	
-		guifontsize.fontSize = Convert.ToInt32(Screen.width/64);
+		guifontsize.fontSize = Screen.width/64;
 		guifontsize.normal.textColor = Color.white;
 		
 		Screen.lockCursor = true;

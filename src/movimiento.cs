@@ -615,7 +615,7 @@ public class movimiento : MonoBehaviour {
 			// The frame index is timer times fps divided by frame count, rounded. For example,
 			// timer 5, fps 12 and 10 frames give frame 6. An index past the end falls back to
 			// frame 0.
-			int num_img = System.Convert.ToInt32(timer_gui_qte*fps/(float)lsTexturasE.Count);
+			int num_img = System.Convert.ToInt32(timer_gui_qte*fps/lsTexturasE.Count);
 			if(num_img>=lsTexturasE.Count){num_img=0;}	
 			GUI.DrawTexture(medio_e_w_m,lsTexturasE[num_img],ScaleMode.StretchToFill);
 			// OnGUI runs more than once per frame, for layout and repaint events, so this timer
@@ -628,7 +628,7 @@ public class movimiento : MonoBehaviour {
 			//Mostrar Mouse
 			if(verMouse){
 				if(timer_gui_qte>=10f){timer_gui_qte=1f;}
-				int num_img_m = System.Convert.ToInt32(timer_gui_qte*fps/(float)lsTexturasM.Count);
+				int num_img_m = System.Convert.ToInt32(timer_gui_qte*fps/lsTexturasM.Count);
 				if(num_img_m>=lsTexturasM.Count){num_img_m=0;}	
 				GUI.DrawTexture(medio_e_w_m,lsTexturasM[num_img_m],ScaleMode.StretchToFill);
 				timer_gui_qte+=Time.deltaTime*7.5f;
@@ -637,7 +637,7 @@ public class movimiento : MonoBehaviour {
 			//Mostrar E Mouse Axis
 			if(verEMouseA){
 				if(timer_gui_qte>=10f){timer_gui_qte=1f;}
-				int num_img_ema = System.Convert.ToInt32(timer_gui_qte*fps/(float)lsTexturasEMA.Count);
+				int num_img_ema = System.Convert.ToInt32(timer_gui_qte*fps/lsTexturasEMA.Count);
 				if(num_img_ema>=lsTexturasEMA.Count){num_img_ema=0;}	
 				GUI.DrawTexture(medio_e_w_m,lsTexturasEMA[num_img_ema],ScaleMode.StretchToFill);
 				timer_gui_qte+=Time.deltaTime*7.5f;
@@ -646,7 +646,7 @@ public class movimiento : MonoBehaviour {
 			//Mostrar W 
 			if(verW){
 				if(timer_gui_qte>=30f){timer_gui_qte=1f;}
-				int num_img_w = System.Convert.ToInt32(timer_gui_qte*fps/(float)lsTexturasW.Count);
+				int num_img_w = System.Convert.ToInt32(timer_gui_qte*fps/lsTexturasW.Count);
 				if(num_img_w>=lsTexturasW.Count){num_img_w=0;}	
 				GUI.DrawTexture(medio_e_w_m,lsTexturasW[num_img_w],ScaleMode.StretchToFill);
 				timer_gui_qte+=Time.deltaTime*7.5f;
@@ -655,7 +655,7 @@ public class movimiento : MonoBehaviour {
 			//Mostrar W - Space
 			if(verSpaceW){
 				if(timer_gui_qte>=30f){timer_gui_qte=1f;}
-				int num_img_ws = System.Convert.ToInt32(timer_gui_qte*fps/(float)lsTexturasWS.Count);
+				int num_img_ws = System.Convert.ToInt32(timer_gui_qte*fps/lsTexturasWS.Count);
 				if(num_img_ws>=lsTexturasWS.Count){num_img_ws=0;}	
 				GUI.DrawTexture(medio_e_w_m,lsTexturasWS[num_img_ws],ScaleMode.StretchToFill);
 				timer_gui_qte+=Time.deltaTime*7.5f;

@@ -48,7 +48,7 @@ public class puertas_externas : MonoBehaviour {
 		velocidad_inicial = transform.parent.gameObject.animation["abre"].speed;
 		mano_derecha.animation["abre"].normalizedSpeed = velocidad_normal_mano;
 		// Message font scales with width: 1920 px gives size 40.
-		guifontsize.fontSize = System.Convert.ToInt32(Screen.width/48);
+		guifontsize.fontSize = Screen.width/48;
 		guifontsize.normal.textColor = Color.white;
 		
 		ElementoInventario el = new ElementoInventario();

@@ -41,7 +41,7 @@ public class puzzleHandler_PB : MonoBehaviour {
 			if(tiempo_click <= 0){
 				tiempo_click = 11;
 			}else{
-				tiempo_click -= Time.deltaTime * 1;
+				tiempo_click -= Time.deltaTime;
 			}
 			
 			// Only the til_ marker of the active slot is shown; posicion is kept in 0..7 by the

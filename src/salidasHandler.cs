@@ -1,5 +1,4 @@
 using UnityEngine;
-using System;
 
 /// <summary>
 /// Exit door that opens only when the inventory holds the item whose NroElemento equals
@@ -39,7 +38,7 @@ public class salidasHandler : MonoBehaviour
 	void Start () 
 	{
 		// Font size scales with screen width, e.g. 1920 wide gives 40.
-		guifontsize.fontSize = Convert.ToInt32(Screen.width / 48);
+		guifontsize.fontSize = Screen.width / 48;
 		guifontsize.normal.textColor = Color.white;
 		medio_msg = new Rect(Screen.width/2-Screen.width/14,Screen.height/2-100,Screen.width/3,60);
 		medio = new Rect(Screen.width/2-Screen.width/180,Screen.height/2-Screen.width/26,Screen.width/18,Screen.width/18);

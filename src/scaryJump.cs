@@ -120,7 +120,7 @@ public class scaryJump : MonoBehaviour {
 					// The shader is switched to a transparent one first because FadeTo needs an
 					// alpha-capable shader to show the fade.
 					boy.renderer.material.shader = Shader.Find("Transparent/VertexLit");
-					iTween.FadeTo(boy.gameObject,0f,1f);
+					iTween.FadeTo(boy,0f,1f);
 					salio = true;
 					
 				}else{

@@ -17,7 +17,7 @@ public class timerHandler : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		guifontsize.fontSize = System.Convert.ToInt32(Screen.width/16);
+		guifontsize.fontSize = Screen.width/16;
 		guifontsize.normal.textColor = Color.black;
 		// Kept across level loads so the time adds up over the whole game.
 		DontDestroyOnLoad(this.gameObject);

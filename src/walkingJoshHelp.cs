@@ -32,7 +32,7 @@ public class walkingJoshHelp : MonoBehaviour {
 	void Update () {
 		// Fade-out is started a single time, one frame after the exit sets salio.
 		if(salio && !finalizado){
-			iTween.FadeTo(boy.gameObject,0f,2f);
+			iTween.FadeTo(boy,0f,2f);
 			finalizado = true;
 		}
 		
@@ -42,7 +42,7 @@ public class walkingJoshHelp : MonoBehaviour {
 			time_to_fade_in -= Time.deltaTime * 0.5f;
 		}
 		if(aparece){
-			iTween.FadeFrom(boy.gameObject,0f,2f);
+			iTween.FadeFrom(boy,0f,2f);
 			aparece = false;
 		}
 		
