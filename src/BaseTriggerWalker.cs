@@ -21,8 +21,7 @@ public class BaseTriggerWalker : MonoBehaviour {
 	/// </summary>
 	void OnTriggerEnter(){
 		if(TengoElemento()){
-			SkinnedMeshRenderer smr = new SkinnedMeshRenderer();
-			smr = josh_skin.GetComponent<SkinnedMeshRenderer>();
+			SkinnedMeshRenderer smr = josh_skin.GetComponent<SkinnedMeshRenderer>();
 			smr.enabled = true;
 			josh.SendMessage("Comenzar");
 		}

@@ -134,8 +134,8 @@ public class CharacterMovement : MonoBehaviour {
 			tiempo_en_retorno -= Time.deltaTime*1.5f;
 			// Copies the player view rotation so both cameras ease back toward where the player
 			// was looking.
-			Quaternion rotation = new Quaternion(camPlayerView.transform.rotation.x,camPlayerView.transform.rotation.y,camPlayerView.transform.rotation.z,camPlayerView.transform.rotation.w);
-			camScareJosh.transform.position = Vector3.Lerp(camScareJosh.transform.position, new Vector3(camPlayerView.transform.position.x,camPlayerView.transform.position.y, camPlayerView.transform.position.z),Time.deltaTime*5);
+			Quaternion rotation = camPlayerView.transform.rotation;
+			camScareJosh.transform.position = Vector3.Lerp(camScareJosh.transform.position, camPlayerView.transform.position,Time.deltaTime*5);
 			camScareJosh.transform.rotation = Quaternion.Lerp(camScareJosh.transform.rotation,rotation,Time.deltaTime*2.5f);
 			camPlayerBrazo.transform.rotation = Quaternion.Lerp(camPlayerBrazo.transform.rotation,rotation,Time.deltaTime*2.5f);
 			if(tiempo_en_retorno <= 0){
@@ -597,7 +597,7 @@ public class CharacterMovement : MonoBehaviour {
 		lastPos = transform.position;
 		// Returns true when the position moved more than 0.001 since the last call, and it updates
 		// lastPos, so each call measures only the movement since the previous one.
-		return (velocity.magnitude > 0.001) ? true : false;
+		return velocity.magnitude > 0.001;
 	}
 	
 	public void GoBlackness(float timer_black){

@@ -26,8 +26,7 @@ public class CrawlForward : MonoBehaviour {
 		if(!appear){
 			appear = true;
 			// The skin is shown only on the first call; later calls only restart the motion.
-			SkinnedMeshRenderer mirend = new SkinnedMeshRenderer();
-			mirend = josh_skin.GetComponent<SkinnedMeshRenderer>();
+			SkinnedMeshRenderer mirend = josh_skin.GetComponent<SkinnedMeshRenderer>();
 			mirend.enabled = true;
 		}
 	}

@@ -15,32 +15,23 @@ public class LoadSave : MonoBehaviour {
 	}
 	
 	public static bool SaveData(int _nivel,int _iq,List<int> _fotos){
-		bool isSaved = false;
 		// Saved state sits in a State folder beside the data folder. All four methods build this
 		// path separately and must agree.
 		string filePath = Application.dataPath+"/../State/";
-		isSaved = ReadWriteXML.WriteGeneral(_nivel,_iq,_fotos,filePath);
-		return isSaved;
+		return ReadWriteXML.WriteGeneral(_nivel,_iq,_fotos,filePath);
 	}
 	
 	public static int LoadLevel(){
-		int nivel = 0;
 		string filePath = Application.dataPath+"/../State/";
-		nivel = ReadWriteXML.ReadNivel(filePath);
-		return nivel;
+		return ReadWriteXML.ReadNivel(filePath);
 	}
 	
 	public static int LoadIQ(){
-		int iq = 0;
 		string filePath = Application.dataPath+"/../State/";
-		iq = ReadWriteXML.ReadIQ(filePath);
-		return iq;
+		return ReadWriteXML.ReadIQ(filePath);
 	}
 	public static List<int> LoadPolaroids(){
-		// This empty list is replaced by whatever ReadFotos returns.
-		List<int> fotos = new List<int>();
 		string filePath = Application.dataPath+"/../State/";
-		fotos = ReadWriteXML.ReadFotos(filePath);
-		return fotos;
+		return ReadWriteXML.ReadFotos(filePath);
 	}
 }

@@ -30,8 +30,7 @@ public class blackness_test : MonoBehaviour {
 			if(!entro){
 				entro = !entro;
 				ply.SendMessage ("CamScareOn", time_to_scare);
-				SkinnedMeshRenderer meshR = new SkinnedMeshRenderer();
-				meshR = boy.GetComponent<SkinnedMeshRenderer>();
+				SkinnedMeshRenderer meshR = boy.GetComponent<SkinnedMeshRenderer>();
 				meshR.enabled = true;
 				josh_animado.animation.wrapMode = WrapMode.Once;
 				josh_animado.animation.Play();

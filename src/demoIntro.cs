@@ -13,7 +13,7 @@ public class demoIntro : MonoBehaviour {
 		gameManager.IQ = 0;
 	  	// IQ is zeroed and saved together with the current photo list, so a new run starts from a
 	  	// clean score.
-	  	bool reset = LoadSave.SaveData(3, gameManager.IQ,gameManager.lsFotos);
+	  	LoadSave.SaveData(3, gameManager.IQ,gameManager.lsFotos);
 		
 		pantalla.renderer.material.mainTexture = movTexture;
         Screen.showCursor = false;

@@ -22,7 +22,7 @@ public class exitHandler : MonoBehaviour {
 	/// </summary>
 	void OnTriggerEnter(){
 		if(gameManager.linterna == true){
-			bool guardado = LoadSave.SaveData(5,gameManager.IQ, gameManager.lsFotos);
+			LoadSave.SaveData(5,gameManager.IQ, gameManager.lsFotos);
 			LoadingScreen.a_cargar="Piso_pb";
 			Application.LoadLevel ("Loading");
 		}

@@ -22,7 +22,7 @@ public class exitPB : MonoBehaviour {
 	void OnTriggerEnter()
 	{
 	// The scene loads whether or not the save succeeded.
-	bool save = LoadSave.SaveData(10,gameManager.IQ,gameManager.lsFotos);
+	LoadSave.SaveData(10,gameManager.IQ,gameManager.lsFotos);
 	LoadingScreen.a_cargar = "Condensado";
 	Application.LoadLevel("Loading");
 	}

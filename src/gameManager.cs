@@ -224,8 +224,7 @@ public class gameManager : MonoBehaviour {
 		}
 		//TEXTURAS HINTS
 		if(notepad_hints){
-			Rect textura_insP;
-			textura_insP = new Rect((Screen.width/4f)+(Screen.width/3.8f), Screen.height/3.3f, Screen.width/1.5f, Screen.height/1.5f);
+			Rect textura_insP = new Rect((Screen.width/4f)+(Screen.width/3.8f), Screen.height/3.3f, Screen.width/1.5f, Screen.height/1.5f);
 			if(first_time == false)GUI.DrawTexture(textura_insP, lsHints[currentHint],ScaleMode.StretchToFill);
 			if(first_time == true)GUI.DrawTexture(textura_insP, warning,ScaleMode.StretchToFill);
 		}

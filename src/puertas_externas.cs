@@ -51,8 +51,6 @@ public class puertas_externas : MonoBehaviour {
 		guifontsize.fontSize = Screen.width/48;
 		guifontsize.normal.textColor = Color.white;
 		
-		ElementoInventario el = new ElementoInventario();
-		
 		puerta_estado = estado.cerrada;
 		medio	 			= new Rect(Screen.width/2 - Screen.width / 180, Screen.height/2 - Screen.width / 26, Screen.width / 18 ,Screen.width / 18 );
 		// Error label sized a third of the screen wide and 60 px high, placed above centre.

@@ -48,7 +48,7 @@ public class puzzleHandler_PB : MonoBehaviour {
 			// arrow clicks, so default is never reached.
 			switch(posicion){
 			case 0:
-				pos = GameObject.Find("pos_" +0);
+				pos = GameObject.Find("pos_0");
 				GameObject.Find("til_0").renderer.enabled = true;
 				GameObject.Find("til_1").renderer.enabled = false;
 				GameObject.Find("til_2").renderer.enabled = false;
@@ -59,7 +59,7 @@ public class puzzleHandler_PB : MonoBehaviour {
 				GameObject.Find("til_7").renderer.enabled = false;
 				break;
 			case 1:
-				pos = GameObject.Find("pos_" +1);
+				pos = GameObject.Find("pos_1");
 				GameObject.Find("til_0").renderer.enabled = false;
 				GameObject.Find("til_1").renderer.enabled = true;
 				GameObject.Find("til_2").renderer.enabled = false;
@@ -70,7 +70,7 @@ public class puzzleHandler_PB : MonoBehaviour {
 				GameObject.Find("til_7").renderer.enabled = false;
 				break;
 			case 2:
-				pos = GameObject.Find("pos_" + 2);
+				pos = GameObject.Find("pos_2");
 				GameObject.Find("til_0").renderer.enabled = false;
 				GameObject.Find("til_1").renderer.enabled = false;
 				GameObject.Find("til_2").renderer.enabled = true;
@@ -81,7 +81,7 @@ public class puzzleHandler_PB : MonoBehaviour {
 				GameObject.Find("til_7").renderer.enabled = false;
 				break;
 			case 3:
-				pos = GameObject.Find("pos_" + 3);
+				pos = GameObject.Find("pos_3");
 				GameObject.Find("til_0").renderer.enabled = false;
 				GameObject.Find("til_1").renderer.enabled = false;
 				GameObject.Find("til_2").renderer.enabled = false;
@@ -92,7 +92,7 @@ public class puzzleHandler_PB : MonoBehaviour {
 				GameObject.Find("til_7").renderer.enabled = false;
 				break;
 			case 4:
-				pos = GameObject.Find("pos_" + 4);
+				pos = GameObject.Find("pos_4");
 				GameObject.Find("til_0").renderer.enabled = false;
 				GameObject.Find("til_1").renderer.enabled = false;
 				GameObject.Find("til_2").renderer.enabled = false;
@@ -103,7 +103,7 @@ public class puzzleHandler_PB : MonoBehaviour {
 				GameObject.Find("til_7").renderer.enabled = false;
 				break;
 			case 5:
-				pos = GameObject.Find("pos_" + 5);
+				pos = GameObject.Find("pos_5");
 				GameObject.Find("til_0").renderer.enabled = false;
 				GameObject.Find("til_1").renderer.enabled = false;
 				GameObject.Find("til_2").renderer.enabled = false;
@@ -114,7 +114,7 @@ public class puzzleHandler_PB : MonoBehaviour {
 				GameObject.Find("til_7").renderer.enabled = false;
 				break;
 			case 6:
-				pos = GameObject.Find("pos_" + 6);
+				pos = GameObject.Find("pos_6");
 				GameObject.Find("til_0").renderer.enabled = false;
 				GameObject.Find("til_1").renderer.enabled = false;
 				GameObject.Find("til_2").renderer.enabled = false;
@@ -125,7 +125,7 @@ public class puzzleHandler_PB : MonoBehaviour {
 				GameObject.Find("til_7").renderer.enabled = false;
 				break;
 			case 7:
-				pos = GameObject.Find("pos_" + 7);
+				pos = GameObject.Find("pos_7");
 				GameObject.Find("til_0").renderer.enabled = false;
 				GameObject.Find("til_1").renderer.enabled = false;
 				GameObject.Find("til_2").renderer.enabled = false;

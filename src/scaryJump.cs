@@ -174,11 +174,7 @@ public class scaryJump : MonoBehaviour {
 	
 	
 	void Cae(){
-		Quaternion playerRot = new Quaternion();
-		playerRot.x = dummypos.transform.rotation.x;
-		playerRot.y = dummypos.transform.rotation.y;
-		playerRot.z = dummypos.transform.rotation.z;
-		playerRot.w = dummypos.transform.rotation.w;
+		Quaternion playerRot = dummypos.transform.rotation;
 		camJosh.transform.rotation = Quaternion.Lerp(camJosh.transform.rotation,playerRot,Time.deltaTime * 5);
 		
 		
@@ -204,8 +200,7 @@ public class scaryJump : MonoBehaviour {
 			if(!entro){
 				entro = true;
 				ply.SendMessage("CamScareOn",time_to_scare);
-				SkinnedMeshRenderer smr = new SkinnedMeshRenderer();
-				smr = boy.GetComponent<SkinnedMeshRenderer>();
+				SkinnedMeshRenderer smr = boy.GetComponent<SkinnedMeshRenderer>();
 				smr.enabled = true;
 			
 			}

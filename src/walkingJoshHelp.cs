@@ -71,8 +71,7 @@ public class walkingJoshHelp : MonoBehaviour {
 			if(!entro){
 				entro = true;
 				ply.SendMessage("CamScareOn",time_to_scare);
-				SkinnedMeshRenderer smr = new SkinnedMeshRenderer();
-				smr = boy.GetComponent<SkinnedMeshRenderer>();
+				SkinnedMeshRenderer smr = boy.GetComponent<SkinnedMeshRenderer>();
 				smr.enabled = true;
 				aparece = true;
 				fading_in = true;
