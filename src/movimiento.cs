@@ -162,9 +162,9 @@ public class movimiento : MonoBehaviour {
 		// Every hand QTE turns the camera to this fixed yaw and waits until the whole-degree yaw
 		// matches. Slerp only approaches the target, so rounding is what lets the check pass.
 		Quaternion targetRotation = Quaternion.Euler(0,59.33092f,0);
-		// With the defaults of 0.3 and speed 0.3, this reaches zero after about one second. Line
-		// 200 then opens even if the E prompt was never pressed. A successful press forces it to
-		// zero.
+		// With the defaults of 0.3 and speed 0.3, this reaches zero after about one second. The
+		// lift block below then opens even if the E prompt was never pressed. A successful press
+		// forces it to zero.
 		tiempo_arranque-=Time.deltaTime*speed;
 		if (!qte_1_ok) {
 			if(!timer_gui_qte_on){
@@ -218,22 +218,22 @@ public class movimiento : MonoBehaviour {
 		// names.
 		if (tiempo_arranque <= 0f) {
 			GameObject cameraObject = GameObject.Find ("Camera");
-			GameObject scriptObject = GameObject.Find ("as");
-			GameObject scriptObject2 = GameObject.Find ("luz_ascensor");
-			GameObject scriptObject3 = GameObject.Find ("humo");
+			GameObject ascensor = GameObject.Find ("as");
+			GameObject luz_ascensor = GameObject.Find ("luz_ascensor");
+			GameObject humo = GameObject.Find ("humo");
 
-			GameObject scriptObject_spark1 = GameObject.Find ("sparks1");
-			GameObject scriptObject_spark2 = GameObject.Find ("sparks2");
-			GameObject scriptObject_spark3 = GameObject.Find ("sparks3");
-			GameObject scriptObject_spark4 = GameObject.Find ("sparks4");
+			GameObject sparks1 = GameObject.Find ("sparks1");
+			GameObject sparks2 = GameObject.Find ("sparks2");
+			GameObject sparks3 = GameObject.Find ("sparks3");
+			GameObject sparks4 = GameObject.Find ("sparks4");
 
-			GameObject scriptObject_spark5 = GameObject.Find ("sparks1_d");
-			GameObject scriptObject_spark6 = GameObject.Find ("sparks2_d");
-			GameObject scriptObject_spark7 = GameObject.Find ("sparks3_d");
-			GameObject scriptObject_spark8 = GameObject.Find ("sparks4_d");
+			GameObject sparks1_d = GameObject.Find ("sparks1_d");
+			GameObject sparks2_d = GameObject.Find ("sparks2_d");
+			GameObject sparks3_d = GameObject.Find ("sparks3_d");
+			GameObject sparks4_d = GameObject.Find ("sparks4_d");
 
 			if (moverArriba == true) {
-				scriptObject.SendMessage ("Mover");
+				ascensor.SendMessage ("Mover");
 				// The car translates along its local Y axis until its world y passes -180.
 				if (transform.position.y > -180) {
 					transform.Translate (new Vector3 (0, -1, 0) * velocidadSube * Time.deltaTime);
@@ -261,14 +261,14 @@ public class movimiento : MonoBehaviour {
 				}
 					
 				if(tiempo<=1.2f && sonido_luz==false){
-					scriptObject2.SendMessage("Sonido");
+					luz_ascensor.SendMessage("Sonido");
 					sonido_luz=true;
 				}
 
 				// Each flicker window is 0.1 of tiempo wide, which at speed 0.3 lasts about 0.33
 				// s. The windows are tested before tiempo is decremented.
 				if (tiempo <= 1.2f && tiempo > 1.0f ) {
-					scriptObject2.SendMessage ("Apaga");
+					luz_ascensor.SendMessage ("Apaga");
 					luz_piso_pb.SendMessage ("Apaga");
 					luz_piso_1.SendMessage ("Apaga");
 					luz_piso_2.SendMessage ("Apaga");
@@ -276,20 +276,20 @@ public class movimiento : MonoBehaviour {
 					luz_piso_4.SendMessage ("Apaga");
 				}
 				if (tiempo <= 0.8f && tiempo > 0.7f ) {
-					scriptObject2.SendMessage ("Prende");
+					luz_ascensor.SendMessage ("Prende");
 				}
 				if (tiempo <= 0.6f && tiempo > 0.5f ) {
-					scriptObject2.SendMessage ("Apaga");
+					luz_ascensor.SendMessage ("Apaga");
 				}
 				if (tiempo <= 0.4f && tiempo > 0.3f ) {
-					scriptObject2.SendMessage ("Prende");
+					luz_ascensor.SendMessage ("Prende");
 				}
 				if (tiempo <= 0.2f && tiempo > 0.1f ) {
-					scriptObject2.SendMessage ("Apaga");
+					luz_ascensor.SendMessage ("Apaga");
 				}
 				if (tiempo < 0.05f) {
-					scriptObject2.SendMessage ("PrendeRojo");
-					scriptObject2.SendMessage ("SonidoStop");
+					luz_ascensor.SendMessage ("PrendeRojo");
+					luz_ascensor.SendMessage ("SonidoStop");
 				}
 
 				// Once tiempo reaches zero, Caer is sent again on every frame while detenerArriba
@@ -355,7 +355,7 @@ public class movimiento : MonoBehaviour {
 				if (transform.position.y > -150f && lightInstanciado==false) {
 					Instantiate(lighting);
 					lightInstanciado=true;
-					scriptObject2.SendMessage("SonidoPanel");
+					luz_ascensor.SendMessage("SonidoPanel");
 				}
 
 				//1era fase
@@ -370,14 +370,14 @@ public class movimiento : MonoBehaviour {
 				}
 				
 				if(transform.position.y>-170){
-					scriptObject_spark1.SendMessage ("Emitir");
-					scriptObject_spark2.SendMessage ("Emitir");
-					scriptObject_spark3.SendMessage ("Emitir");
-					scriptObject_spark4.SendMessage ("Emitir");
-					scriptObject_spark5.SendMessage ("Emitir");
-					scriptObject_spark6.SendMessage ("Emitir");
-					scriptObject_spark7.SendMessage ("Emitir");
-					scriptObject_spark8.SendMessage ("Emitir");
+					sparks1.SendMessage ("Emitir");
+					sparks2.SendMessage ("Emitir");
+					sparks3.SendMessage ("Emitir");
+					sparks4.SendMessage ("Emitir");
+					sparks1_d.SendMessage ("Emitir");
+					sparks2_d.SendMessage ("Emitir");
+					sparks3_d.SendMessage ("Emitir");
+					sparks4_d.SendMessage ("Emitir");
 
 				}
 
@@ -405,7 +405,7 @@ public class movimiento : MonoBehaviour {
 						mano_fist_pressed=true;
 						mano_fist_btn.animation.Play();
 						// Unlike QTE 1 and 2, this step counts as done when the fist animation
-						// starts. Its cleanup runs at line 388, outside the moverAbajo block,
+						// starts. Its cleanup runs after the moverAbajo block, outside it,
 						// because the descent can end first.
 						qte_3_ok=true;
 					}	
@@ -452,9 +452,9 @@ public class movimiento : MonoBehaviour {
 					}
 					// At speed 0.3 the default 6 gives 20 seconds to press W.
 					tiempo_abre-=Time.deltaTime*speed;
-					scriptObject3.SendMessage("Emitir");
+					humo.SendMessage("Emitir");
 					if(panel_caido==false){
-						scriptObject.SendMessage ("CaerPanel");
+						ascensor.SendMessage ("CaerPanel");
 						panel_caido=true;
 					}
 					// Because GetKey is used, these messages are sent again on every frame W is
@@ -468,7 +468,7 @@ public class movimiento : MonoBehaviour {
 						}
 						tiempo_abre=0;
 						if (tiempo_abre <= 0f) {
-							scriptObject.SendMessage ("AbrirPuertas");
+							ascensor.SendMessage ("AbrirPuertas");
 							cameraObject.SendMessage ("Final");
 							cameraObject.SendMessage ("PuertaAbierta");
 						}
@@ -496,7 +496,7 @@ public class movimiento : MonoBehaviour {
 				if (Input.GetKeyDown (KeyCode.Space)) {
 					if(Input.GetKey(KeyCode.W)){
 						verSpaceW=false;
-						// The large value keeps the timeout at line 448 from firing once the
+						// The large value keeps the timeout above from firing once the
 						// escape has succeeded.
 						tiempo_sale=10000f;
 						finalizo_qte_ok = true;
