@@ -73,7 +73,6 @@ public class CharacterMovement : MonoBehaviour {
 	public Camera camAlbum;
 	public Camera camScareJosh;
 	
-	//SCARE_VARIABLES_START
 	private bool moving_scare_camera = false;
 	private bool return_scare_camera = false;
 	private float tiempo_en_retorno = 3f;
@@ -82,7 +81,6 @@ public class CharacterMovement : MonoBehaviour {
 	public GameObject main_cam_mouse;
 	public GameObject player_mouse;
 	public GameObject target_scare;
-	//SCARE_VARIABLES_END
 	
 	void Start() {
 		if(Application.loadedLevelName != "Piso_basement"){
@@ -107,7 +105,6 @@ public class CharacterMovement : MonoBehaviour {
 	}
 	
 	void Update() {
-		//SCARE_BEHAVIOUR_START
 		if(moving_scare_camera){
 			// The scare countdown runs at 1.5 per second, so the time passed to CamScareOn lasts
 			// two thirds as many real seconds.
@@ -143,7 +140,6 @@ public class CharacterMovement : MonoBehaviour {
 				CamScareOff();
 			}
 		}
-		//SCARE_BEHAVIOUR_END
 		
 		if(!freezedPlayer){
 			// Reset every unfrozen frame and set again only while C is held, so crouching lasts

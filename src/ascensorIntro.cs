@@ -1,5 +1,9 @@
 using UnityEngine;
 
+/// <summary>
+/// Plays the intro movie, then waits two more scaled seconds and opens the loading screen for
+/// the basement level; Escape skips straight there.
+/// </summary>
 public class ascensorIntro : MonoBehaviour {
 
 	// Use this for initialization
@@ -8,10 +12,6 @@ public class ascensorIntro : MonoBehaviour {
 	public float time_to_start;
 	float extraTime = 2;
 	public float velocidad = 0.85f;
-	/// <summary>
-	/// Plays the intro movie, then waits two more scaled seconds and opens the loading screen for
-	/// the basement level; Escape skips straight there.
-	/// </summary>
 	bool isplaying = true;
 	void Start () {
 		movTexture.Play();

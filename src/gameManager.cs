@@ -120,10 +120,10 @@ public class gameManager : MonoBehaviour {
 		Destroy(GameObject.Find("_walkingTrigger"));
 		
 		if (puzzlePBResuelto_2 == true){
-			GameObject llave_chest = GameObject.Find("key_chest");//NUEVO
+			GameObject llave_chest = GameObject.Find("key_chest");
 			llave_chest.renderer.enabled = true;
 		
-			GameObject llave_chest_2 = GameObject.Find("t_trigger_llave_chest_pb");//NUEVO
+			GameObject llave_chest_2 = GameObject.Find("t_trigger_llave_chest_pb");
 			llave_chest_2.collider.enabled = true;
 		
 			Destroy(GameObject.Find("p_trigger_pb"));
