@@ -5,7 +5,7 @@ public class switchHandler : MonoBehaviour {
 	public Light luz_roja;
 	public Light luz_verda;
 	public GameObject palanca;
-	GameObject man;
+	GameObject camPuzzleBasement;
 	public AudioClip onoff;
 	
 	string check_pzl = string.Empty;
@@ -23,7 +23,7 @@ public class switchHandler : MonoBehaviour {
 		} else{
 			estado = switch_state.verde;
 		}
-		man = GameObject.Find("camPuzzleBasement");
+		camPuzzleBasement = GameObject.Find("camPuzzleBasement");
 	}
 	
 	// Update is called once per frame
@@ -77,7 +77,7 @@ public class switchHandler : MonoBehaviour {
 			check_pzl = check_pzl + i;
 		}
 		
-		man.SendMessage("CheckPuzzleState", check_pzl);
+		camPuzzleBasement.SendMessage("CheckPuzzleState", check_pzl);
 		
 	}
 	
